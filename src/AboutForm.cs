@@ -79,6 +79,9 @@ namespace FoxTrans
 			// The controls must exist before anything below touches them. The picture is then
 			// re-centred over the full-width text box: (494 - 256) / 2 = 119 at design size.
 			InitializeComponent ();
+			// Mono's rich text layout adds the same font twice when formatted text is appended
+			// before the box has a handle, so the handle is created first.
+			IntPtr handle = richTextBox1.Handle;
 
 			// PictureBox is centered horizontally above the text
 			pictureBox1.Location = new Point ((richTextBox1.Size.Width - pictureBox1.Size.Width) / 2, pictureBox1.Location.Y);
