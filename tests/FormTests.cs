@@ -2,9 +2,10 @@ using System;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using FoxTrans;
 using Xunit;
 
-namespace FoxTrans.Tests
+namespace LgbTranslator.Tests
 {
 	// Forms run under the X display; none of these paths shows a MessageBox or file dialog.
 	public class FormTests

@@ -1,10 +1,11 @@
 using System;
 using System.Text;
+using FoxTrans;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace FoxTrans.Tests
+namespace LgbTranslator.Tests
 {
 	public class LGBReaderTests
 	{
