@@ -19,13 +19,7 @@ namespace LgbTranslator.Tests
 		}
 
 		static ListView rows (ListView list, params string[][] rows) {
-			foreach (string[] row in rows) {
-				ListViewItem item = new ListViewItem (row[0]);
-				item.SubItems.Add (row[1]);
-				item.SubItems.Add (row[2]);
-				item.SubItems.Add (row[3]);
-				list.Items.Add (item);
-			}
+			foreach (string[] row in rows) list.Items.Add (new ListViewItem (row));
 			return list;
 		}
 
