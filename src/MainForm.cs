@@ -913,7 +913,8 @@ namespace FoxTrans
 					this.Enabled = true;
 					this.Focus();
 				}
-				catch(IOException)
+				// A write-protected target throws UnauthorizedAccessException, not IOException
+				catch(Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
 				{
 					MessageBox.Show("An error occurred when trying to open or read the file. Please, try to open it again.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					
