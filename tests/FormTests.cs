@@ -14,10 +14,6 @@ namespace LgbTranslator.Tests
 			return (T)form.GetType ().GetField (name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue (form);
 		}
 
-		static T control<T> (Form form, string name) where T : Control {
-			return (T)form.Controls.Find (name, true)[0];
-		}
-
 		static ListView rows (ListView list, params string[][] rows) {
 			foreach (string[] row in rows) list.Items.Add (new ListViewItem (row));
 			return list;
@@ -81,10 +77,10 @@ namespace LgbTranslator.Tests
 				owner.Show ();
 				FindForm find = new FindForm (list);
 				find.Show ();
-				control<TextBox> (find, "textBox1").Text = "ok";
-				control<CheckBox> (find, "searchItemCB").Checked = false;
-				control<CheckBox> (find, "searchOriginalCB").Checked = true;
-				Button next = control<Button> (find, "findNextButton");
+				field<TextBox> (find, "textBox1").Text = "ok";
+				field<CheckBox> (find, "searchItemCB").Checked = false;
+				field<CheckBox> (find, "searchOriginalCB").Checked = true;
+				Button next = field<Button> (find, "findNextButton");
 
 				next.PerformClick ();
 				Assert.Equal (0, list.SelectedIndices[0]);
@@ -93,10 +89,10 @@ namespace LgbTranslator.Tests
 				next.PerformClick ();
 				Assert.Equal (0, list.SelectedIndices[0]);
 
-				control<CheckBox> (find, "searchOriginalCB").Checked = false;
-				control<CheckBox> (find, "searchTranslatedCB").Checked = true;
-				control<CheckBox> (find, "caseSensitiveCB").Checked = true;
-				control<TextBox> (find, "textBox1").Text = "OK";
+				field<CheckBox> (find, "searchOriginalCB").Checked = false;
+				field<CheckBox> (find, "searchTranslatedCB").Checked = true;
+				field<CheckBox> (find, "caseSensitiveCB").Checked = true;
+				field<TextBox> (find, "textBox1").Text = "OK";
 				next.PerformClick ();
 				Assert.Equal (3, list.SelectedIndices[0]);
 				next.PerformClick ();
