@@ -69,8 +69,6 @@ namespace FoxTrans
 			// Returns "" whenever the group, the item or the property kind is not found.
 			int searchStart;
 			int searchIndex;
-			int i;
-			int j;
 
 			// returned string
 			string result = "";
@@ -105,7 +103,7 @@ namespace FoxTrans
 				searchIndex += searched_item.Length + 2;
 
 				// Then, get text until next control byte
-				for (i = 0; groupText[searchIndex] >= ' '; i++) {
+				while (groupText[searchIndex] >= ' ') {
 					// Copying stops at the first character below a space.
 					result += groupText[searchIndex];
 					searchIndex++;
@@ -140,7 +138,7 @@ namespace FoxTrans
 					searchStart += 2;
 
 				// Adquire combobox item text
-					for (j = 0; groupText[searchStart] >= ' '; j++) {
+					while (groupText[searchStart] >= ' ') {
 						result += groupText[searchStart];
 						searchStart++;
 					}
@@ -171,7 +169,7 @@ namespace FoxTrans
 				searchIndex += searched_group.Length + 1;
 
 				// Finally, we search the content
-				for (j = 0; groupText[searchIndex] >= ' '; j++) {
+				while (groupText[searchIndex] >= ' ') {
 					result += groupText[searchIndex];
 					searchIndex++;
 				}
