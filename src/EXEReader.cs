@@ -44,7 +44,7 @@ namespace FoxTrans
 			// First, we search for the group we want. If there isn't any, we can't continue.
 			int searchStart;
 			int groupStart;
-			int groupFinish;
+			int groupLength;
 			// Only the first case-insensitive match is used.
 			searchStart = text.IndexOf(searched_group, StringComparison.OrdinalIgnoreCase);
 			if (searchStart < 0) return false;
@@ -52,10 +52,9 @@ namespace FoxTrans
 			// Searchs inside the body of the group (we need to know were the next group starts)
 			groupStart = searchStart + searched_group.Length;
                         // The body runs to the next "TPF0" marker or to the end of the text.
-                        // groupFinish is a length, not an index.
-                        groupFinish = (text.IndexOf("TPF0", groupStart) > -1) ? text.IndexOf("TPF0",
+                        groupLength = (text.IndexOf("TPF0", groupStart) > -1) ? text.IndexOf("TPF0",
                         	groupStart) - groupStart : text.Length - groupStart;
-			groupText = text.Substring(groupStart, groupFinish);
+			groupText = text.Substring(groupStart, groupLength);
 
 			return true;
 		}
