@@ -127,7 +127,7 @@ namespace FoxTrans
 			richTextBox1.AppendText ("\nFoxmail and the Foxmail logo are trademarks or registered trademarks of Tencent Inc.\n\n");
 
 			// Set cursor position to start.
-			richTextBox1.Select (0,0);;
+			richTextBox1.Select (0,0);
 		}
 
 		/// <summary>

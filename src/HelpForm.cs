@@ -94,7 +94,7 @@ namespace FoxTrans
                         richTextBox1.AppendText ("Saved files can be placed into Foxmail folder for their use (for versions newer than 7.0).\n\n");
 
                         // Set cursor position to start.
-                        richTextBox1.Select (0,0);;
+                        richTextBox1.Select (0,0);
                 }
 
                 /// <summary>
